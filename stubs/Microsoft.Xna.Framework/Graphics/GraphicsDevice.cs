@@ -228,11 +228,13 @@ namespace Microsoft.Xna.Framework.Graphics
 
         public RenderTarget2D(GraphicsDevice graphicsDevice, int width, int height, int numberLevels, SurfaceFormat format)
         {
-            Name = "render target " + ++graphicsDevice.renderTargetsCreated;
-            texture = new Texture2D(Name);
+            texture = new Texture2D("render target " + ++graphicsDevice.renderTargetsCreated);
         }
 
-        internal string Name { get; private set; }
+        internal string Name
+        {
+            get { return texture.Name; }
+        }
 
         internal List<Effect> Draws { get; } = new List<Effect>();
 
