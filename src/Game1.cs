@@ -30,6 +30,7 @@ namespace Magisterka3D
         bool show1 = true;
         bool show2 = true;
         bool rot = true;
+        bool spaceWasDown = false;
 
         public Game1()
         {
@@ -97,12 +98,14 @@ namespace Magisterka3D
         protected override void Update(GameTime gameTime)
         {
 
-            // Every key is polled for its held state, so toggles like full screen fire on each
-            // frame the key stays down.
+            // Every key is polled for its held state; full screen toggles only on the frame Space
+            // goes down, so holding it does not flip the mode on each frame.
             GamePadState state = GamePad.GetState(PlayerIndex.One);
             if ((state.Buttons.Back == ButtonState.Pressed)) this.Exit();
             if (Keyboard.GetState().IsKeyDown(Keys.Escape)) this.Exit();
-            if (Keyboard.GetState().IsKeyDown(Keys.Space)) graphics.ToggleFullScreen();
+            bool spaceDown = Keyboard.GetState().IsKeyDown(Keys.Space);
+            if (spaceDown && !spaceWasDown) graphics.ToggleFullScreen();
+            spaceWasDown = spaceDown;
 
             float rotx = 0f;
             float roty = 0f;

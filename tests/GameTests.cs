@@ -104,6 +104,9 @@ namespace Magisterka3D.Tests
             List<string[]> frames = Play("Space\n\nSpace\n");
             Assert.Equal(new[] { "frame 1: 800x600 full screen", "frame 2: 800x600 full screen", "frame 3: 800x600 windowed" },
                 frames.Select(frame => frame[0]));
+            // Held down over two frames, Space toggles once.
+            Assert.Equal(new[] { "frame 1: 800x600 full screen", "frame 2: 800x600 full screen" },
+                Play("Space\nSpace\n").Select(frame => frame[0]));
         }
 
         [Theory]
