@@ -17,6 +17,7 @@ namespace Magisterka3D
         PostProcessing postProcessing;
 
         BasicEffect efekt;
+        VertexDeclaration vertexDeclaration;
 
         BigCub bigCube;
         
@@ -58,6 +59,9 @@ namespace Magisterka3D
             postProcessing = new PostProcessing(GraphicsDevice);
  
             bigCube = new BigCub(GraphicsDevice,  efekt);
+            // Made once and set before each eye, instead of a new declaration every frame.
+            vertexDeclaration = new VertexDeclaration(GraphicsDevice,
+                      VertexPositionColorNormalTexture.VertexElements);
            
             // The two eyes differ only in x, 0.92 against 1.08, a 0.16 separation around x = 1;
             // both look at the origin, so the images converge there.
@@ -223,8 +227,7 @@ namespace Magisterka3D
 
             // Set before each eye because the post pass changes the declaration to
             // VertexPositionTexture at the end of every frame.
-            GraphicsDevice.VertexDeclaration = new VertexDeclaration(GraphicsDevice,
-                      VertexPositionColorNormalTexture.VertexElements);
+            GraphicsDevice.VertexDeclaration = vertexDeclaration;
 
             // A hidden eye still gets its target cleared, so the blend receives a plain background
             // for that side.
@@ -248,8 +251,7 @@ namespace Magisterka3D
             
             GraphicsDevice.Clear(new Color(36, 32, 36, 255));
 
-            GraphicsDevice.VertexDeclaration = new VertexDeclaration(GraphicsDevice,
-                      VertexPositionColorNormalTexture.VertexElements);
+            GraphicsDevice.VertexDeclaration = vertexDeclaration;
 
             if (show2)
             {

@@ -14,6 +14,7 @@ namespace Magisterka3D
         PresentationParameters pp; 
 
         VertexPositionTexture[] ppVertices;
+        VertexDeclaration ppVertexDeclaration;
 
         ResolveTexture2D resolveTexture;
 
@@ -38,6 +39,7 @@ namespace Magisterka3D
         {
             this.gd = gd;
             InitPostProcessingVertices();
+            ppVertexDeclaration = new VertexDeclaration(gd, VertexPositionTexture.VertexElements);
          }
         /// <summary>
         /// Four corners in clip space covering the whole screen, ordered for a two-triangle strip;
@@ -84,7 +86,7 @@ namespace Magisterka3D
             foreach (EffectPass pass in postProcessignEffekt.CurrentTechnique.Passes)
             {
                 pass.Begin();
-                gd.VertexDeclaration = new VertexDeclaration(gd, VertexPositionTexture.VertexElements);
+                gd.VertexDeclaration = ppVertexDeclaration;
                 // Two triangles from four strip vertices cover the quad with no index buffer.
                 gd.DrawUserPrimitives(PrimitiveType.TriangleStrip, ppVertices, 0, 2);
                 pass.End();
