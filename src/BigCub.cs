@@ -44,7 +44,7 @@ namespace Magisterka3D
         {foreach (Cub cub in cubes){
             
             
-                    cub.Contetnt(texture);
+                    cub.Content(texture);
                 }
         }
         public void DrowBigCub()

@@ -166,7 +166,7 @@ namespace Magisterka3D
         /// <summary>
         /// Turns on texturing for this box only, since the effect is a private clone.
         /// </summary>
-        public void Contetnt(  Texture2D texture)
+        public void Content(  Texture2D texture)
         {
             efekt.Texture = texture;
             efekt.TextureEnabled = true;

@@ -21,7 +21,7 @@ namespace Magisterka3D
         Texture2D textureLeft;
         Texture2D textureRight;
         
-        Effect postProcessignEffekt;
+        Effect postProcessingEffect;
         
         RenderTarget2D targetRender1;
         RenderTarget2D targetRender2;
@@ -65,7 +65,7 @@ namespace Magisterka3D
             targetRender1 = new RenderTarget2D(gd, pp.BackBufferWidth, pp.BackBufferHeight, 1, gd.DisplayMode.Format);
             targetRender2 = new RenderTarget2D(gd, pp.BackBufferWidth, pp.BackBufferHeight, 1, gd.DisplayMode.Format);
 
-            postProcessignEffekt = effect;
+            postProcessingEffect = effect;
         }
 
         /// <summary>
@@ -77,13 +77,13 @@ namespace Magisterka3D
            
             // The effect file must define a technique named "Invert" and the three parameters set
             // below, or the lookups return null.
-            postProcessignEffekt.CurrentTechnique = postProcessignEffekt.Techniques["Invert"];
+            postProcessingEffect.CurrentTechnique = postProcessingEffect.Techniques["Invert"];
           
-            postProcessignEffekt.Begin();
-            postProcessignEffekt.Parameters["textureToSampleFrom1"].SetValue(textureLeft);
-            postProcessignEffekt.Parameters["textureToSampleFrom2"].SetValue(textureRight);
-            postProcessignEffekt.Parameters["colorSystem"].SetValue(colorSystem);
-            foreach (EffectPass pass in postProcessignEffekt.CurrentTechnique.Passes)
+            postProcessingEffect.Begin();
+            postProcessingEffect.Parameters["textureToSampleFrom1"].SetValue(textureLeft);
+            postProcessingEffect.Parameters["textureToSampleFrom2"].SetValue(textureRight);
+            postProcessingEffect.Parameters["colorSystem"].SetValue(colorSystem);
+            foreach (EffectPass pass in postProcessingEffect.CurrentTechnique.Passes)
             {
                 pass.Begin();
                 gd.VertexDeclaration = ppVertexDeclaration;
@@ -91,7 +91,7 @@ namespace Magisterka3D
                 gd.DrawUserPrimitives(PrimitiveType.TriangleStrip, ppVertices, 0, 2);
                 pass.End();
             }
-            postProcessignEffekt.End();
+            postProcessingEffect.End();
             
          }
     }
