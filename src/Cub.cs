@@ -69,7 +69,7 @@ namespace Magisterka3D
 
             Color normalVerticesColor = Color.White;
             Color topVerticesColor = Color.White;
-            Color botVerticesColor = Color.White;
+            Color sideVerticesColor = Color.White;
 
 
             // Corners are repeated per face, not shared, so each face can carry its own normal and
@@ -128,30 +128,30 @@ namespace Magisterka3D
                    new VertexPositionColorNormalTexture(verticesPositions[5], topVerticesColor,
                    -Vector3.UnitY, textureCoordinates[3]),
 
-                   new VertexPositionColorNormalTexture(verticesPositions[3], botVerticesColor,
+                   new VertexPositionColorNormalTexture(verticesPositions[3], sideVerticesColor,
                    -Vector3.UnitX, textureCoordinates[2]),
-                   new VertexPositionColorNormalTexture(verticesPositions[0], botVerticesColor,
+                   new VertexPositionColorNormalTexture(verticesPositions[0], sideVerticesColor,
                    -Vector3.UnitX, textureCoordinates[3]),
-                   new VertexPositionColorNormalTexture(verticesPositions[7], botVerticesColor,
+                   new VertexPositionColorNormalTexture(verticesPositions[7], sideVerticesColor,
                    -Vector3.UnitX, textureCoordinates[0]),
-                   new VertexPositionColorNormalTexture(verticesPositions[7], botVerticesColor,
+                   new VertexPositionColorNormalTexture(verticesPositions[7], sideVerticesColor,
                    -Vector3.UnitX, textureCoordinates[0]),
-                   new VertexPositionColorNormalTexture(verticesPositions[0], botVerticesColor,
+                   new VertexPositionColorNormalTexture(verticesPositions[0], sideVerticesColor,
                    -Vector3.UnitX, textureCoordinates[3]),
-                   new VertexPositionColorNormalTexture(verticesPositions[4], botVerticesColor,
+                   new VertexPositionColorNormalTexture(verticesPositions[4], sideVerticesColor,
                    -Vector3.UnitX, textureCoordinates[1]),
 
-                   new VertexPositionColorNormalTexture(verticesPositions[1], botVerticesColor,
+                   new VertexPositionColorNormalTexture(verticesPositions[1], sideVerticesColor,
                    Vector3.UnitX, textureCoordinates[1]),
-                   new VertexPositionColorNormalTexture(verticesPositions[2], botVerticesColor,
+                   new VertexPositionColorNormalTexture(verticesPositions[2], sideVerticesColor,
                    Vector3.UnitX, textureCoordinates[0]),
-                   new VertexPositionColorNormalTexture(verticesPositions[5], botVerticesColor,
+                   new VertexPositionColorNormalTexture(verticesPositions[5], sideVerticesColor,
                    Vector3.UnitX, textureCoordinates[3]),
-                   new VertexPositionColorNormalTexture(verticesPositions[5], botVerticesColor,
+                   new VertexPositionColorNormalTexture(verticesPositions[5], sideVerticesColor,
                    Vector3.UnitX, textureCoordinates[3]),
-                   new VertexPositionColorNormalTexture(verticesPositions[2], botVerticesColor,
+                   new VertexPositionColorNormalTexture(verticesPositions[2], sideVerticesColor,
                    Vector3.UnitX, textureCoordinates[0]),
-                   new VertexPositionColorNormalTexture(verticesPositions[6], botVerticesColor,
+                   new VertexPositionColorNormalTexture(verticesPositions[6], sideVerticesColor,
                    Vector3.UnitX, textureCoordinates[2])
 
             };
