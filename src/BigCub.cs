@@ -35,8 +35,7 @@ namespace Magisterka3D
                         Cub cb = new Cub( gd, efekt, 1.0f, 1.0f, 1.0f,Color.White); 
                         // Each small cube is one unit in size and one unit from its neighbours, so
                         // the 27 cubes touch and form a 3x3x3 block centred on the origin.
-                        Matrix pozycja = Matrix.CreateTranslation((float)x, (float)y, (float)z);
-                        cb.Efekt.World = pozycja; 
+                        cb.Efekt.World = Matrix.CreateTranslation(x, y, z);
                             cubes.Add(cb);
                     }
         }

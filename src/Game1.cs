@@ -104,8 +104,7 @@ namespace Magisterka3D
 
             // Every key is polled for its held state; full screen toggles only on the frame Space
             // goes down, so holding it does not flip the mode on each frame.
-            GamePadState state = GamePad.GetState(PlayerIndex.One);
-            if ((state.Buttons.Back == ButtonState.Pressed)) this.Exit();
+            if (GamePad.GetState(PlayerIndex.One).Buttons.Back == ButtonState.Pressed) this.Exit();
             if (Keyboard.GetState().IsKeyDown(Keys.Escape)) this.Exit();
             bool spaceDown = Keyboard.GetState().IsKeyDown(Keys.Space);
             if (spaceDown && !spaceWasDown) graphics.ToggleFullScreen();
