@@ -59,7 +59,7 @@ namespace Magisterka3D
             postProcessing = new PostProcessing(GraphicsDevice);
  
             bigCube = new BigCub(GraphicsDevice,  efekt);
-            // Made once and set before each eye, instead of a new declaration every frame.
+            // Made once here; Draw sets it before each eye.
             vertexDeclaration = new VertexDeclaration(GraphicsDevice,
                       VertexPositionColorNormalTexture.VertexElements);
            
@@ -244,7 +244,7 @@ namespace Magisterka3D
             #endregion
 
 
-            #region Wyswietlanize obrazu dla punktu widzienia prawego oka
+            #region Wyswietlanie obrazu dla punktu widzienia prawego oka
             
             GraphicsDevice.SetRenderTarget(0, postProcessing.TargetRender2);
             
@@ -258,7 +258,7 @@ namespace Magisterka3D
                 bigCube.DrowBigCub();
             }
 
-            //Teksture jest gotowes
+            //Tekstura jest gotowa
             GraphicsDevice.SetRenderTarget(0, null);
             postProcessing.TextureRight = postProcessing.TargetRender2.GetTexture();
             #endregion
