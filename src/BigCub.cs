@@ -25,7 +25,7 @@ namespace Magisterka3D
         {
             
             // Loop order fixes list order: a cube at (x, y, z) ends up at index (x+1)*9 + (y+1)*3
-            // + (z+1). For example, 13 is the centre (0,0,0), 22 is (1,1,0) and 4 is (-1,0,0). The
+            // + (z+1). For example, 13 is the centre (0,0,0), 22 is (1,0,0) and 4 is (-1,0,0). The
             // shape methods below depend on this order.
             for (x = -1; x < 2; x++)
                 for (y = -1; y < 2; y++)
